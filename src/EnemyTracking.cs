@@ -59,9 +59,8 @@ public class EnemyTracking : UnityEngine.MonoBehaviour{
 		// call.
 		var angleR=UnityEngine.Mathf.Clamp(angleDif, (UnityEngine.Time.deltaTime * -turnspeed), (UnityEngine.Time.deltaTime * turnspeed));
 		transform.Rotate(0, angleR, 0);
-		// This is the angle difference measured before the turn plus the step taken, not the error
-		// left after turning.
-		return (angleDif + angleR);
+		// The error left after this frame's turn.
+		return (angleDif - angleR);
 	}
 	
 	

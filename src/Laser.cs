@@ -49,7 +49,8 @@ public class Laser : MonoBehaviour
 
             if (hitObject.GetComponent(typeof(PlayerMovement)))
             {
-                ((PlayerMovement)hitObject.GetComponent(typeof(PlayerMovement))).Stun();
+                PlayerMovement player = (PlayerMovement)hitObject.GetComponent(typeof(PlayerMovement));
+                player.StartCoroutine(player.Stun());
             }
 
             // Stun and DropOff repeat on every frame the beam touches the same object.

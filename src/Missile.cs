@@ -44,7 +44,8 @@ public class Missile : MonoBehaviour
         #pragma warning disable 618
         if (collidedWith.GetComponent(typeof(PlayerMovement)))
         {
-            ((PlayerMovement)collidedWith.GetComponent(typeof(PlayerMovement))).Stun();
+            PlayerMovement player = (PlayerMovement)collidedWith.GetComponent(typeof(PlayerMovement));
+            player.StartCoroutine(player.Stun());
         }
 
         if (collidedWith.GetComponent(typeof(Carrier)))

@@ -16,9 +16,9 @@ public class MissileLauncher : MonoBehaviour
     private int state = 1;
     
     #pragma warning disable 168
-    public virtual void OnTarget()
+    public virtual void OnTarget(GameObject enemy)
     {
-        StartCoroutine(Fire());
+        StartCoroutine(Fire(enemy));
     }
 
     public virtual void Update()
@@ -27,7 +27,7 @@ public class MissileLauncher : MonoBehaviour
             SendMessageUpwards("Track", null);
     }
 
-    public virtual IEnumerator Fire()
+    public virtual IEnumerator Fire(GameObject enemy)
     {
         if (state == 1)
         {
@@ -37,6 +37,7 @@ public class MissileLauncher : MonoBehaviour
                 missile,
                 transform.position + transform.TransformDirection(launchPosition),
                 transform.rotation);
+            clone.setTarget(enemy);
             #pragma warning restore 618
 
             state = 0;
