@@ -17,9 +17,10 @@ namespace UnityEngine
 		{
 			get
 			{
-				for (Transform t = transform; t != null; t = t.parent)
-					if (t.rigidbody) return t.rigidbody;
-				return null;
+				Rigidbody found = null;
+				for (Transform t = transform; t != null && !found; t = t.parent)
+					found = t.rigidbody;
+				return found;
 			}
 		}
 	}
@@ -104,11 +105,18 @@ namespace UnityEngine
 		{
 			List<Collider> found = new List<Collider>();
 			foreach (Collider c in Object.FindObjectsOfType(typeof(Collider)))
-				if (!c.body || c.body.detectCollisions) found.Add(c);
+			{
+				Rigidbody body = c.body;
+				if (!body || body.detectCollisions) found.Add(c);
+			}
 			return found;
 		}
 
-		static bool Moving(Collider c) { return c.body && !c.body.isKinematic; }
+		static bool Moving(Collider c)
+		{
+			Rigidbody body = c.body;
+			return body && !body.isKinematic;
+		}
 
 		internal static void Step()
 		{
