@@ -38,9 +38,10 @@ public class LaserCannon : MonoBehaviour
         {
             state = 2;
             Charge();
+            GameObject thisCharge = chargeEffect;
             yield return new WaitForSeconds(chargeTime);
-            // Only reaches 3 if OffTarget did not reset to 1 during the wait.
-            if (state == 2)
+            // Only reaches 3 if OffTarget did not cancel this charge during the wait.
+            if (state == 2 && chargeEffect == thisCharge)
                 state = 3;
         }
 

@@ -110,9 +110,7 @@ public class Missile : MonoBehaviour
 
         // Per-step turn capped at homingRate times deltaTime, e.g. 90 times 0.02 gives 1.8;
         // homingRate defaults to 0, so no homing unless set.
-        rigidbody.AddRelativeTorque(
-            Vector3.up * d,
-            ForceMode.VelocityChange);
+        transform.Rotate(0, d, 0);
         #pragma warning restore 618
     }
 }

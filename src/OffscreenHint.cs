@@ -31,10 +31,10 @@ public class OffscreenHint : UnityEngine.MonoBehaviour{
 		if (teamColor == "Blue Team") {
 			cam = ((UnityEngine.Camera)(UnityEngine.GameObject.Find("Blue Team Camera")).camera);
 		}
-		// pixelWidth is a float, so for 800 px this gives 775/800 ≈ 0.969; it pulls the box in
-		// from the right and top edges so the 50 px box fits.
-		scale_x = ((cam.pixelWidth - 25) / cam.pixelWidth);
-		scale_y = ((cam.pixelHeight - 25) / cam.pixelHeight);
+		// pixelWidth is a float, so for 800 px this gives 750/800 ≈ 0.938; it pulls the box in
+		// from the right and bottom edges so the 50 px box fits.
+		scale_x = ((cam.pixelWidth - 50) / cam.pixelWidth);
+		scale_y = ((cam.pixelHeight - 50) / cam.pixelHeight);
 	}
 	
 	

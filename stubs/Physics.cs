@@ -6,8 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { VelocityChange }
-
 	public class Collider : Component
 	{
 		public float radius = 0.5f;
@@ -38,12 +36,8 @@ namespace UnityEngine
 		public bool isKinematic, detectCollisions = true;
 		public Vector3 velocity;
 		public float mass = 1, drag;
-		Vector3 turn;
 
 		public void AddForce(Vector3 force) { velocity += force * (Time.deltaTime / mass); }
-
-		// With VelocityChange the torque adds to the body's turn rate, in degrees per second about its own axes.
-		public void AddRelativeTorque(Vector3 torque, ForceMode mode) { turn += torque; }
 
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
 		{
@@ -56,7 +50,6 @@ namespace UnityEngine
 		{
 			velocity *= Math.Max(0, 1 - drag * deltaTime);
 			transform.position += velocity * deltaTime;
-			transform.Rotate(turn.x * deltaTime, turn.y * deltaTime, turn.z * deltaTime);
 		}
 	}
 

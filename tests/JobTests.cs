@@ -152,7 +152,9 @@ public class JobTests
 		Host.Play("");
 		Assert.Equal(90, Heading("Missile(Clone)"), 1);
 		Put("Red Robot", -10, 10);
-		Host.Play("10");
+		Host.Play("");
+		Assert.Equal(90 - 14.4, Heading("Missile(Clone)"), 1);
+		Host.Play("9");
 		Assert.True(Heading("Missile(Clone)") < 80);
 	}
 

@@ -83,7 +83,13 @@ public class RuleTests
 		Host.Play("60");
 		Assert.Equal(0, Count("Charge(Clone)") + Count("Laser(Clone)"));
 		Put("Red Robot", 0, 25);
-		Host.Play("103");
+		Host.Play("50");
+		Put("Red Robot", 0, -10);
+		Host.Play("5");
+		Put("Red Robot", 0, 25);
+		Host.Play("50");
+		Assert.Equal(0, Count("Laser(Clone)"));
+		Host.Play("53");
 		Assert.Equal(1, Count("Laser(Clone)"));
 		Put("Red Robot", 10, 40);
 		Host.Play("45");
@@ -121,7 +127,7 @@ public class RuleTests
 		OffscreenHint hint = Get<OffscreenHint>("Red Turret 3");
 		hint.ShowHint("Red Team");
 		float[] x = { 20, 20, 30, 10 }, z = { -15, 15, 0, 0 };
-		string[] box = { "587.5,0", "587.5,575", "400,287.5", "775,287.5" };
+		string[] box = { "575,0", "575,550", "400,275", "750,275" };
 		for (int i = 0; i < 4; i++)
 		{
 			Put("Red Robot", x[i], z[i]);
