@@ -41,12 +41,12 @@ public class Dropoff : UnityEngine.MonoBehaviour{
 		}
 		if (other.GetComponent(typeof(Carrier))) {
 			// A robot carrying nothing returns null and scores nothing.
-			var z=UnityScript.Lang.UnityRuntimeServices.Invoke(other.GetComponent(typeof(Carrier)), "DropOff", new System.Object[]{}, typeof(UnityEngine.MonoBehaviour));
-			if ((z as UnityEngine.GameObject)) {
+			var dropped=UnityScript.Lang.UnityRuntimeServices.Invoke(other.GetComponent(typeof(Carrier)), "DropOff", new System.Object[]{}, typeof(UnityEngine.MonoBehaviour));
+			if ((dropped as UnityEngine.GameObject)) {
 				SendMessageUpwards("DropOff", null, UnityEngine.SendMessageOptions.DontRequireReceiver);
 				// Counted before take, so capacity holds even if a later step fails.
 				received++;
-				take((z as UnityEngine.GameObject));
+				take((dropped as UnityEngine.GameObject));
 				if ((teamStatus != null)) {
 					// One point per battery delivered.
 					UnityScript.Lang.UnityRuntimeServices.Invoke(teamStatus, "addPoints", new System.Object[]{1}, typeof(UnityEngine.MonoBehaviour));

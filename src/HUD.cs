@@ -113,9 +113,9 @@ public class HUD : UnityEngine.MonoBehaviour{
 	
 	public virtual void  showCredits (){
 		// Uses the shorter screen side so the credits image is a centred square that always fits.
-		var tempLen=((UnityEngine.Screen.height <= UnityEngine.Screen.width) ? UnityEngine.Screen.height : UnityEngine.Screen.width);
-		var menuWidth=tempLen;
-		var menuHeight=tempLen;
+		var shorterSide=((UnityEngine.Screen.height <= UnityEngine.Screen.width) ? UnityEngine.Screen.height : UnityEngine.Screen.width);
+		var menuWidth=shorterSide;
+		var menuHeight=shorterSide;
 		UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(((UnityEngine.Screen.width - menuWidth) / 2), ((UnityEngine.Screen.height - menuHeight) / 2), menuWidth, menuHeight));
 		if (UnityEngine.GUI.Button(new UnityEngine.Rect(0, 0, menuWidth, menuHeight), creditsTexture)) {
 			// Clicking anywhere on the credits image returns to the pause menu.

@@ -95,10 +95,10 @@ public class Missile : MonoBehaviour
         if (enemy == null)
             return;
 
-        Vector3 dt = enemy.transform.position - transform.position;
+        Vector3 toEnemy = enemy.transform.position - transform.position;
         // Yaw toward the target on the horizontal plane in degrees; Atan2(x, z) gives 0 along +z,
         // 90 along +x.
-        float targetAngle = Mathf.Atan2(dt.x, dt.z) * 180 / Mathf.PI;
+        float targetAngle = Mathf.Atan2(toEnemy.x, toEnemy.z) * 180 / Mathf.PI;
         float currentAngle = transform.eulerAngles.y;
         // Signed shortest turn, within -180 to 180, so it never turns the long way round.
         float delta = Mathf.DeltaAngle(currentAngle, targetAngle);

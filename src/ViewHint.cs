@@ -23,9 +23,9 @@ public class ViewHint : UnityEngine.MonoBehaviour{
 			// untouched.
 			hint.ShowHint(teamColor);
 		}
-		var whints=((OffscreenHint[])(UnityEngine.Object.FindObjectsOfType(typeof(OffscreenHint)) as OffscreenHint[]));
-		foreach (OffscreenHint whint in whints) {
-			whint.ShowHint(teamColor);
+		var offscreenHints=((OffscreenHint[])(UnityEngine.Object.FindObjectsOfType(typeof(OffscreenHint)) as OffscreenHint[]));
+		foreach (OffscreenHint offscreenHint in offscreenHints) {
+			offscreenHint.ShowHint(teamColor);
 		}
 	}
 	
@@ -35,9 +35,9 @@ public class ViewHint : UnityEngine.MonoBehaviour{
 		foreach (Hint hint in hints) {
 			hint.HideHint(teamColor);
 		}
-		var whints=((OffscreenHint[])(UnityEngine.Object.FindObjectsOfType(typeof(OffscreenHint)) as OffscreenHint[]));
-		foreach (OffscreenHint whint in whints) {
-			whint.HideHint(teamColor);
+		var offscreenHints=((OffscreenHint[])(UnityEngine.Object.FindObjectsOfType(typeof(OffscreenHint)) as OffscreenHint[]));
+		foreach (OffscreenHint offscreenHint in offscreenHints) {
+			offscreenHint.HideHint(teamColor);
 		}
 	}
 }
