@@ -20,9 +20,8 @@ public class CameraMovement : UnityEngine.MonoBehaviour{
 			// Rebuilds the pose from the target each frame: back along world z by distance, then
 			// tilted about world x.
 			transform.position = target.position;
-			var z=(transform.position.z - distance);
 			var position=transform.position;
-			position.z = z;
+			position.z -= distance;
 			transform.position = position;
 			// With 90 degrees the camera ends up straight above the target, looking down.
 			transform.RotateAround(target.position, UnityEngine.Vector3.right, elevationangle);

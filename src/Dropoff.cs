@@ -36,17 +36,17 @@ public class Dropoff : UnityEngine.MonoBehaviour{
 		}
 		// Accepts a robot whose tag matches this zone or its grandparent; throws if that
 		// grandparent does not exist.
-		if ((!CompareTag(other.tag) && !((UnityEngine.Component)(((UnityEngine.Component)(transform.parent)).transform.parent)).CompareTag(other.tag))) {
+		if ((!CompareTag(other.tag) && !transform.parent.parent.CompareTag(other.tag))) {
 			return;
 		}
 		if (other.GetComponent(typeof(Carrier))) {
 			// A robot carrying nothing returns null and scores nothing.
-			var dropped=UnityScript.Lang.UnityRuntimeServices.Invoke(other.GetComponent(typeof(Carrier)), "DropOff", new System.Object[]{}, typeof(UnityEngine.MonoBehaviour));
-			if ((dropped as UnityEngine.GameObject)) {
+			var dropped=UnityScript.Lang.UnityRuntimeServices.Invoke(other.GetComponent(typeof(Carrier)), "DropOff", new System.Object[]{}, typeof(UnityEngine.MonoBehaviour)) as UnityEngine.GameObject;
+			if (dropped) {
 				SendMessageUpwards("DropOff", null, UnityEngine.SendMessageOptions.DontRequireReceiver);
 				// Counted before take, so capacity holds even if a later step fails.
 				received++;
-				take((dropped as UnityEngine.GameObject));
+				take(dropped);
 				if ((teamStatus != null)) {
 					// One point per battery delivered.
 					UnityScript.Lang.UnityRuntimeServices.Invoke(teamStatus, "addPoints", new System.Object[]{1}, typeof(UnityEngine.MonoBehaviour));

@@ -35,7 +35,7 @@ public class Laser : MonoBehaviour
     
     public virtual void Update()
     {
-        RaycastHit hit = new RaycastHit();
+        RaycastHit hit;
 
         #pragma warning disable 618
         // The range is 50 units along dir; on a miss the line ends at the full dir length, about

@@ -84,9 +84,8 @@ public class LaserCannon : MonoBehaviour
 
     public virtual void Fire()
     {
-        Laser clone = null;
         #pragma warning disable 618
-        clone = (Laser)Instantiate(
+        Instantiate(
             laser,
             transform.position + transform.TransformDirection(launchPosition),
             transform.rotation);

@@ -39,7 +39,7 @@ public class Missile : MonoBehaviour
     public virtual void OnCollisionEnter(Collision collisionInfo)
     {
         #pragma warning disable 168 219
-        GameObject collidedWith = (GameObject)collisionInfo.gameObject;
+        GameObject collidedWith = collisionInfo.gameObject;
 
         #pragma warning disable 618
         if (collidedWith.GetComponent(typeof(PlayerMovement)))

@@ -32,8 +32,7 @@ public class MissileLauncher : MonoBehaviour
         if (state == 1)
         {
             #pragma warning disable 618
-            Missile clone = null;
-            clone = (Missile)Instantiate(
+            Missile clone = (Missile)Instantiate(
                 missile,
                 transform.position + transform.TransformDirection(launchPosition),
                 transform.rotation);

@@ -26,10 +26,10 @@ public class OffscreenHint : UnityEngine.MonoBehaviour{
 		if (teamColor == "Red Team") {
 			// Assumes the named camera object exists; if it does not, Find returns null and this
 			// line throws.
-			cam = ((UnityEngine.Camera)(UnityEngine.GameObject.Find("Red Team Camera")).camera);
+			cam = UnityEngine.GameObject.Find("Red Team Camera").camera;
 		}
 		if (teamColor == "Blue Team") {
-			cam = ((UnityEngine.Camera)(UnityEngine.GameObject.Find("Blue Team Camera")).camera);
+			cam = UnityEngine.GameObject.Find("Blue Team Camera").camera;
 		}
 		// pixelWidth is a float, so for 800 px this gives 750/800 ≈ 0.938; it pulls the box in
 		// from the right and bottom edges so the 50 px box fits.

@@ -17,13 +17,13 @@ public class ViewHint : UnityEngine.MonoBehaviour{
 	
 	public virtual void  StartHints (){
 		// Searches the whole scene on every call; all hints matching this object's tag are shown.
-		var hints=((Hint[])(UnityEngine.Object.FindObjectsOfType(typeof(Hint)) as Hint[]));
+		var hints=UnityEngine.Object.FindObjectsOfType(typeof(Hint)) as Hint[];
 		foreach (Hint hint in hints) {
 			// Each hint compares the colour with its own tag, so the other team's hints are
 			// untouched.
 			hint.ShowHint(teamColor);
 		}
-		var offscreenHints=((OffscreenHint[])(UnityEngine.Object.FindObjectsOfType(typeof(OffscreenHint)) as OffscreenHint[]));
+		var offscreenHints=UnityEngine.Object.FindObjectsOfType(typeof(OffscreenHint)) as OffscreenHint[];
 		foreach (OffscreenHint offscreenHint in offscreenHints) {
 			offscreenHint.ShowHint(teamColor);
 		}
@@ -31,11 +31,11 @@ public class ViewHint : UnityEngine.MonoBehaviour{
 	
 	
 	public virtual void  StopHints (){
-		var hints=((Hint[])(UnityEngine.Object.FindObjectsOfType(typeof(Hint)) as Hint[]));
+		var hints=UnityEngine.Object.FindObjectsOfType(typeof(Hint)) as Hint[];
 		foreach (Hint hint in hints) {
 			hint.HideHint(teamColor);
 		}
-		var offscreenHints=((OffscreenHint[])(UnityEngine.Object.FindObjectsOfType(typeof(OffscreenHint)) as OffscreenHint[]));
+		var offscreenHints=UnityEngine.Object.FindObjectsOfType(typeof(OffscreenHint)) as OffscreenHint[];
 		foreach (OffscreenHint offscreenHint in offscreenHints) {
 			offscreenHint.HideHint(teamColor);
 		}
