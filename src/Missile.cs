@@ -38,7 +38,7 @@ public class Missile : MonoBehaviour
 
     public virtual void OnCollisionEnter(Collision collisionInfo)
     {
-        #pragma warning disable 168 219
+        #pragma warning disable 168, 219
         GameObject collidedWith = collisionInfo.gameObject;
 
         #pragma warning disable 618
