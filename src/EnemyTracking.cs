@@ -42,7 +42,7 @@ public class EnemyTracking : UnityEngine.MonoBehaviour{
 			var relativePosition=enemy.transform.position;
 			relativePosition -= transform.position;
 			// Atan2(x, z) gives a yaw with 0 along +z, in degrees; for example (1,0,1) gives 45.
-			var angle=(UnityEngine.Mathf.Atan2(relativePosition.x, relativePosition.z) * 57.29578F);
+			var angle=(UnityEngine.Mathf.Atan2(relativePosition.x, relativePosition.z) * UnityEngine.Mathf.Rad2Deg);
 			var angleDif=rotateTo(angle);
 			// Counts as on target within ±2 degrees after this frame's turn.
 			if (((angleDif < 2) && (angleDif > -2))) {

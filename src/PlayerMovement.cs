@@ -58,7 +58,7 @@ public class PlayerMovement : UnityEngine.MonoBehaviour{
 		movement.Normalize();
 		movement *= speed;
 		var thisAngle=transform.eulerAngles.y;
-		var desiredAngle=(UnityEngine.Mathf.Atan2(movement.x, movement.z) * 57.29578F);
+		var desiredAngle=(UnityEngine.Mathf.Atan2(movement.x, movement.z) * UnityEngine.Mathf.Rad2Deg);
 		var angleDif=UnityEngine.Mathf.DeltaAngle(thisAngle, desiredAngle);
 		var angleR=UnityEngine.Mathf.Clamp(angleDif, (UnityEngine.Time.deltaTime * -turnspeed), (UnityEngine.Time.deltaTime * turnspeed));
 		// SimpleMove takes units per second, applies gravity itself and ignores the y component.
