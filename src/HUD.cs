@@ -5,10 +5,7 @@ public class HUD : UnityEngine.MonoBehaviour{
 
 	public UnityEngine.Texture creditsTexture;
 	
-	/// <summary>
-	/// RUNNING is left at its default of 0, so the three states are 0, 1 and 2.
-	/// </summary>
-	private static int RUNNING;
+	private static int RUNNING=0;
 
 	private static int PAUSED=1;
 	
